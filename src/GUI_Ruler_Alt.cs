@@ -1,0 +1,30 @@
+using UnityEngine;
+
+
+
+public class GUI_Ruler_Alt : GUI_Ruler {
+
+
+
+	protected override float getValue()
+
+	{
+
+		// Converts to whole feet; the target altitude is not truncated.
+		return (int)(StateManager.ActiveStateManager.Altitude / .3048f);
+
+
+
+	}
+
+	
+
+	protected override float getTargetValue()
+
+	{
+
+		return StateManager.ActiveStateManager.TargetAlt / .3048f;
+
+	}
+
+}

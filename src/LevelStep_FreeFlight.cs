@@ -1,0 +1,14 @@
+using UnityEngine;
+
+/// <summary>
+/// Overrides nothing, so all behaviour comes from LevelStep.
+/// </summary>
+public class LevelStep_FreeFlight : LevelStep {
+
+    public LevelStep_FreeFlight() {
+
+    }
+
+
+
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class LevelStep_ThrottleMax : LevelStep_Message
+{
+	public LevelStep_ThrottleMax ()
+	{
+	}
+
+	public LevelStep_ThrottleMax (TextMessageEntity me, string _target=null)
+	{
+		TargetName = _target;
+		Message = me;
+	}
+
+	/// <summary>
+	/// base.Update is LevelStep_Message.Update, which may also complete and advance the step when
+	/// the message ends, before the throttle check runs.
+	/// </summary>
+	public override void Update ()
+	{
+		base.Update ();
+		
+
+		// The throttle has to be above 0.95, close to full.
+		if (Displayed && InputManager.ActiveInputManager.Potenza > 0.95f) {
+			Accomplished = true;
+			Level.ActiveLevel.GUIMessage.Stop();
+			
+			StopEvidence();
+			Level.ActiveLevel.NextStep ();
+		}
+	}
+}
