@@ -13,7 +13,7 @@ public class LevelStep_Landing : LevelStep {
     public override void Update() {
         // && binds before ||, so an on-ground stop needs speed under 2, while base, hangar and
         // carrier landings count at any speed.
-        if (Level.ActiveLevel.ActiveAircraft.Stato == eAereoState.ATERRA && Level.ActiveLevel.ActiveAircraft.Velocita < 2 || Level.ActiveLevel.ActiveAircraft.Stato == eAereoState.ATTERRATOBASE || Level.ActiveLevel.ActiveAircraft.Stato == eAereoState.ATTERRATOHANGAR || Level.ActiveLevel.ActiveAircraft.Stato == eAereoState.APPONTATO) {
+        if (Level.ActiveLevel.ActiveAircraft.Stato == Aircraft.eAereoState.ATERRA && Level.ActiveLevel.ActiveAircraft.Velocita < 2 || Level.ActiveLevel.ActiveAircraft.Stato == Aircraft.eAereoState.ATTERRATOBASE || Level.ActiveLevel.ActiveAircraft.Stato == Aircraft.eAereoState.ATTERRATOHANGAR || Level.ActiveLevel.ActiveAircraft.Stato == Aircraft.eAereoState.APPONTATO) {
             Accomplished = true;
             StopEvidence();
             Level.ActiveLevel.GUIMessage.Stop();

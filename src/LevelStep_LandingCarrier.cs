@@ -12,7 +12,7 @@ public class LevelStep_LandingCarrier : LevelStep {
 
     public override void Update() {
         // Only a carrier landing completes this step, and any other landing leaves it waiting.
-        if (Level.ActiveLevel.ActiveAircraft.Stato == eAereoState.APPONTATO) {
+        if (Level.ActiveLevel.ActiveAircraft.Stato == Aircraft.eAereoState.APPONTATO) {
             Accomplished = true;
             StopEvidence();
             Level.ActiveLevel.GUIMessage.Stop();

@@ -13,7 +13,7 @@ public class LevelStep_LandingHangar : LevelStep {
     public override void Update() {
         // The landing must be in the hangar named TargetName, and each success increments the
         // LANDAIRBASE counter in PlayerPrefs.
-        if (Level.ActiveLevel.ActiveAircraft.Stato == eAereoState.ATTERRATOHANGAR && Level.ActiveLevel.ActiveAircraft.AtterratoIn == TargetName) {
+        if (Level.ActiveLevel.ActiveAircraft.Stato == Aircraft.eAereoState.ATTERRATOHANGAR && Level.ActiveLevel.ActiveAircraft.AtterratoIn == TargetName) {
 			Accomplished = true;
             PlayerPrefs.SetInt("LANDAIRBASE", PlayerPrefs.GetInt("LANDAIRBASE",0) + 1);
             StopEvidence();

@@ -1,8 +1,4 @@
 using UnityEngine;
-using Hedgehog.Protocol.Packets;
-using Common;
-using Hedgehog.Server;
-using Levels;
 
 
 /// <summary>

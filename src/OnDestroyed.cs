@@ -1,0 +1,4 @@
+/// <summary>
+/// Callback di TimeDestroyer quando distrugge il suo oggetto.
+/// </summary>
+public delegate void OnDestroyed();

@@ -1,0 +1,7 @@
+/// <summary>
+/// Missione scelta nel menu.
+/// </summary>
+public class PlayBox
+{
+	public string sceneName;
+}

@@ -1,0 +1,7 @@
+public enum eGameState
+{
+	SPLASH,
+	PLAYING,
+	ACCOMPLISHED,
+	GAMEOVER
+}

@@ -1,0 +1,7 @@
+public enum eGearState
+{
+	UP,
+	DOWN,
+	TOUP,
+	TODOWN
+}
