@@ -47,6 +47,11 @@ static class World
 		return go;
 	}
 
+	public static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.01f)
+	{
+		Assert.True(Vector3.Distance(expected, actual) < tolerance, "Expected " + expected + ", got " + actual);
+	}
+
 	/// <summary>
 	/// Places the aircraft and gives it a velocity.
 	/// </summary>
