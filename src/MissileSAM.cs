@@ -64,12 +64,12 @@ public class MissileSAM : MonoBehaviour {
 		this.Source=Source;
 		this.Target=Target;
 		enabled=true;
-		StartCoroutine(Compute());
-		StartCoroutine(EndFuel());
-		StartCoroutine(Arm());
 		Speed=StartSpeed;
 		// Seeds the time-to-go used by the first Compute pass.
 		lastDistance =(Target.transform.position-transform.position).magnitude;
+		StartCoroutine(Compute());
+		StartCoroutine(EndFuel());
+		StartCoroutine(Arm());
 		trail=GetComponentInChildren<TrailRenderer>().transform;
 	}
 	

@@ -76,6 +76,8 @@ namespace UnityEngine
 		/// <summary>Copies what the engine serializes (public and [SerializeField] fields), pointing references inside the copied tree at the copies.</summary>
 		static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
 		{
+			if (from is Behaviour)
+				((Behaviour)to).enabled = ((Behaviour)from).enabled;
 			for (Type t = from.GetType(); t != typeof(MonoBehaviour) && t != typeof(Component); t = t.BaseType)
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
