@@ -3,22 +3,11 @@ using Xunit;
 
 public class ControlsTests
 {
-	static Carrier BuildCarrier()
-	{
-		Carrier carrier = World.At("Carrier", 0, 0, 0).AddComponent<Carrier>();
-		carrier.CarrierShip = World.Child(carrier.gameObject, "Ship");
-		carrier.LaunchAudio = carrier.gameObject.AddComponent<AudioSource>();
-		carrier.LaunchAudio.clip = new AudioClip { length = 2 };
-		carrier.LaunchParticleSystems = new[] { carrier.gameObject.AddComponent<ParticleSystem>() };
-		World.Level.ActiveCarrier = carrier.gameObject;
-		return carrier;
-	}
-
 	[Fact]
 	public void ControlPanelLaunchesAndPicksRadarTargets()
 	{
 		World.Build();
-		Carrier carrier = BuildCarrier();
+		Carrier carrier = World.Carrier();
 		World.Level.Controls = new GameObject("Controls");
 		ControlPanelManager panel = World.Level.Controls.AddComponent<ControlPanelManager>();
 		GameObject radar = World.Child(World.Level.Controls, "Radar", typeof(SingleControlManager_Button), typeof(GUI_Radar_NGUI));

@@ -47,6 +47,17 @@ static class World
 		return go;
 	}
 
+	public static Carrier Carrier()
+	{
+		Carrier carrier = At("Carrier", 0, 0, 0).AddComponent<Carrier>();
+		carrier.CarrierShip = Child(carrier.gameObject, "Ship");
+		carrier.LaunchAudio = carrier.gameObject.AddComponent<AudioSource>();
+		carrier.LaunchAudio.clip = new AudioClip { length = 2 };
+		carrier.LaunchParticleSystems = new[] { carrier.gameObject.AddComponent<ParticleSystem>() };
+		Level.ActiveCarrier = carrier.gameObject;
+		return carrier;
+	}
+
 	public static void Near(Vector3 expected, Vector3 actual, float tolerance = 0.01f)
 	{
 		Assert.True(Vector3.Distance(expected, actual) < tolerance, "Expected " + expected + ", got " + actual);
