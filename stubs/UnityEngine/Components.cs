@@ -32,6 +32,7 @@ namespace UnityEngine
 	public class Texture : Object
 	{
 		public TextureWrapMode wrapMode;
+		public int width, height;
 	}
 
 	public class Texture2D : Texture
@@ -42,7 +43,11 @@ namespace UnityEngine
 	{
 		public bool isPowerOfTwo;
 
-		public RenderTexture(int width, int height, int depth, RenderTextureFormat format) { }
+		public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
+		{
+			this.width = width;
+			this.height = height;
+		}
 	}
 
 	public class Flare : Object
