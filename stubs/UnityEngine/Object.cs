@@ -149,7 +149,7 @@ namespace UnityEngine
 			if (!value && activeInHierarchy)
 				Host.Deactivate(this);
 			active = value;
-			if (value && activeInHierarchy)
+			if (value && activeInHierarchy && !Host.loading)
 				Host.Activate(this);
 		}
 
