@@ -42,7 +42,7 @@ public class Chopper : EnBase
 		if(Range>0)
 		{
 			// Inside Range of Center, or with no Center, it heads for the aircraft; otherwise it
-			// heads along the Center-to-helicopter direction.
+			// heads back toward Center.
 			if(!Center || Vector3.Distance(MainTransform.position,Center.position)<Range)
 			{
 				float dx=Level.ActiveLevel.ActiveAircraft.transform.position.x-MainTransform.position.x;
@@ -53,8 +53,8 @@ public class Chopper : EnBase
 			}
 			else
 			{
-				float dx=MainTransform.position.x-Center.position.x;
-				float dz=MainTransform.position.z-Center.position.z;
+				float dx=Center.position.x-MainTransform.position.x;
+				float dz=Center.position.z-MainTransform.position.z;
 				heading=Mathf.Atan2(dx,dz)*Mathf.Rad2Deg+Random.Range(-5,5);
 				
 			}

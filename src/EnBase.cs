@@ -26,7 +26,7 @@ public class EnBase : ReplayObject {
 		{
 			this.enabled=true;
 			Revealed=true;
-			StartCoroutine(SearchTarget());
+			StartCoroutine("SearchTarget");
 		}
 	}
 	

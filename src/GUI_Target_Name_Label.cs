@@ -23,7 +23,7 @@ public class GUI_Target_Name_Label : MonoBehaviour
 
 	}
 
-	void OnEnabled () 
+	void OnEnable () 
 
 	{
 

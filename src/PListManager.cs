@@ -29,10 +29,10 @@ public class PListManager
                     string keyValue = slice.Substring(0, slice.IndexOf("</key>"));
 
                     var stringToken = slice.Split(new[] {"<string>", "</string>"},
-                        System.StringSplitOptions.RemoveEmptyEntries);
+                        System.StringSplitOptions.None);
 
                     // Index 0 is the text before "<string>", so index 1 is the value; an empty
-                    // value yields no entry.
+                    // value reads as empty.
                     if (stringToken.Length > 1)
                     {
                         string stringValue = stringToken[1];

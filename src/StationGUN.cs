@@ -75,6 +75,7 @@ public class StationGUN : EnBase {
         if (Ammo == 0) {
             Acquired = false;
             this.enabled = false;
+            return;
         }
         // firing is set and cleared within this one call, so Update never sees it true.
         firing = true;
@@ -107,6 +108,7 @@ public class StationGUN : EnBase {
             Acquired = false;
             // Disabling the component stops Update, so no further launches are started.
             this.enabled = false;
+            yield break;
         }
         firing = true;
         // The delay is LaunchDelay plus a random 0 to LaunchDelayRandom. With 1 and 0.5, that is

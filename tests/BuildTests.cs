@@ -9,7 +9,7 @@ public class BuildTests
 	{
 		string file = Path.GetTempFileName();
 		File.WriteAllText(file, "<plist><dict><key>Name</key><string>Hornet</string><key>Vertical</key><true/>" +
-			"<key>Empty</key><string></string><key>Name</key><string>Harrier</string></dict></plist>");
+			"<key>Empty</key><string></string>\n\t<key>Name</key><string>Harrier</string></dict></plist>");
 		PListManager plist = new PListManager(file);
 		File.Delete(file);
 

@@ -127,6 +127,14 @@ public class EnemyTests
 		Assert.True(chopper.MainTransform.position.y > 250);
 		Host.Run(3.2f);
 		Assert.Equal(0, chopper.Ammo);
+		chopper = Enemy<Chopper>(0, 0, 0, 1);
+		chopper.MainTransform = chopper.transform.parent;
+		chopper.Center = World.At("Home", -1000, 0, 0).transform;
+		World.Fly(1000, 150, 1000, Vector3.zero);
+		Host.Frame();
+		chopper.SendMessage("OnTriggerEnter", body);
+		Host.Run(1.9f);
+		Assert.InRange(chopper.MainTransform.eulerAngles.y, 280, 330);
 
 		EnBase escort = Enemy<EnBase>(0, 500, 0, 0);
 		MD500 md500 = escort.gameObject.AddComponent<MD500>();
@@ -178,6 +186,10 @@ public class EnemyTests
 		Assert.Equal(1, gun.Ammo);
 		Host.Run(1);
 		Assert.Equal(0, gun.Ammo);
+		Host.Run(2);
+		gun.ForceLaunch();
+		Assert.Equal(0, gun.Ammo);
+		Assert.False(gun.enabled);
 	}
 
 	[Fact]

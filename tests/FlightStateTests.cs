@@ -149,6 +149,10 @@ public class FlightStateTests
 		Object.Destroy(alpha);
 		Host.Run(1.5f);
 		Assert.Equal("Alpha", name.text);
+		name.gameObject.SetActive(false);
+		World.State.SetTargetName("Bravo");
+		name.gameObject.SetActive(true);
+		Assert.Equal("Bravo", name.text);
 		Assert.Equal(1, radar.transform.childCount);
 		World.Near(camera.transform.position + new Vector3(-1, 0, 0), camera.transform.position + camera.transform.forward);
 	}

@@ -20,6 +20,7 @@ public class ReplayTests
 		World.Child(route.Trajectory.gameObject, "P1").transform.localPosition = new Vector3(0, 0, 1000);
 		StationGUN gun = World.Child(World.At("Battery", 0, 0, 0), "Gun").AddComponent<StationGUN>();
 		gun.WeaponResourceName = "Shell";
+		gun.Ammo = 1;
 		Soldier soldier = World.Child(World.At("Squad", 0, 0, 0), "Soldier", typeof(Animation)).AddComponent<Soldier>();
 		soldier.SoldierAnimation = soldier.GetComponent<Animation>();
 		DestroyableElement bunker = World.At("Bunker", 0, 0, 0).AddComponent<DestroyableElement>();

@@ -16,6 +16,7 @@ namespace UnityEngine
 		internal class Routine
 		{
 			internal System.Collections.IEnumerator body;
+			internal string name;
 			internal int resumeFrame;
 			internal float resumeTime;
 			internal bool done;

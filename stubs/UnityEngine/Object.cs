@@ -357,18 +357,29 @@ namespace UnityEngine
 		public bool IsInvoking(string methodName) { return invocations.Any(i => i.method == methodName); }
 
 		/// <summary>Runs the routine to its first yield at once.</summary>
-		public Coroutine StartCoroutine(IEnumerator routine)
+		public Coroutine StartCoroutine(IEnumerator routine) { return StartCoroutine(routine, null); }
+
+		/// <summary>Starts the iterator method of that name, private ones included.</summary>
+		public Coroutine StartCoroutine(string methodName)
 		{
-			Host.Routine r = new Host.Routine { body = routine };
+			MethodInfo method = null;
+			for (Type t = GetType(); method == null; t = t.BaseType)
+				method = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+			return StartCoroutine((IEnumerator)method.Invoke(this, null), methodName);
+		}
+
+		Coroutine StartCoroutine(IEnumerator routine, string methodName)
+		{
+			Host.Routine r = new Host.Routine { body = routine, name = methodName };
 			routines.Add(r);
 			Host.Step(this, r);
 			return new Coroutine();
 		}
 
-		/// <summary>Stops the routines made by the iterator method of that name.</summary>
+		/// <summary>Stops the routines started by StartCoroutine(methodName), as the engine does; those started from an iterator go on.</summary>
 		public void StopCoroutine(string methodName)
 		{
-			foreach (Host.Routine r in routines.Where(r => r.body.GetType().Name.Contains("<" + methodName + ">")))
+			foreach (Host.Routine r in routines.Where(r => r.name == methodName))
 				r.done = true;
 		}
 
