@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class Bullet : MonoBehaviour
 {
-	public float Speed = 800;
+	public float Speed = 1500;
 	public float LifeTime = 3;
 	public int Damage = 10;
 	[HideInInspector]

@@ -51,11 +51,11 @@ public class Level : MonoBehaviour
 	void Awake()
 	{
 		ActiveLevel = this;
+		Master.GameState = eGameState.PLAYING;
 	}
 
 	void Start()
 	{
-		Master.GameState = eGameState.PLAYING;
 		InvokeRepeating("SearchTargets", 0, 1);
 		if (Steps.Count > 0)
 		{
@@ -69,6 +69,11 @@ public class Level : MonoBehaviour
 		if (Master.GameState != eGameState.PLAYING || Master.Paused)
 			return;
 		LevelTime += Time.deltaTime;
+		if (LevelAvailableTime > 0 && LevelTime > LevelAvailableTime)
+		{
+			GameOver(Localization.Get("msg_timeover"));
+			return;
+		}
 		UpdateLandingAids();
 		if (CurrentStep != null)
 			CurrentStep.Update();

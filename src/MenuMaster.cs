@@ -12,6 +12,15 @@ public class MenuMaster : MonoBehaviour
 		instance = this;
 	}
 
+	/// <summary>
+	/// Opens the view that Master.ActiveMenu names, if any.
+	/// </summary>
+	void Start()
+	{
+		if (!string.IsNullOrEmpty(Master.ActiveMenu))
+			LoadView(Master.ActiveMenu);
+	}
+
 	public void LoadView(string name)
 	{
 		MenuView shown = null;

@@ -32,8 +32,13 @@ public class ReplayObject : MonoBehaviour
 		return frame;
 	}
 
+	/// <summary>
+	/// Also stops the object's body, if it has one: the replay alone moves it.
+	/// </summary>
 	public virtual void InitReplay(ObjectFrame Frame)
 	{
+		if (GetComponent<Rigidbody>() != null)
+			GetComponent<Rigidbody>().isKinematic = true;
 		transform.position = Frame.Position;
 		transform.eulerAngles = Frame.EulerAngles;
 	}

@@ -252,7 +252,7 @@ public class EnemyTests
 		bullet.LifeTime = 1;
 		bullet.Launch("Tank");
 		Host.Frame();
-		Assert.Equal(16, bullet.transform.position.z, 2);
+		Assert.Equal(30, bullet.transform.position.z, 2);
 		bullet.SendMessage("OnTriggerEnter", World.At("Rock", 0, 0, 0, typeof(SphereCollider)).GetComponent<Collider>());
 		Assert.Equal(100, World.Aircraft.Health);
 		bullet.SendMessage("OnTriggerEnter", body);

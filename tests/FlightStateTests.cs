@@ -186,6 +186,12 @@ public class FlightStateTests
 		Host.Frame();
 		fuel.GetComponent<GUIFuel>().UpdateImmediate();
 		Assert.Equal("FUEL_0", fuel.spriteName);
+		World.Level.LevelAvailableTime = 6;
+		Host.Run(0.1f);
+		Assert.Equal(eGameState.PLAYING, Master.GameState);
+		Host.Run(0.2f);
+		Assert.Equal(eGameState.GAMEOVER, Master.GameState);
+		Assert.Equal(Localization.Get("msg_timeover"), World.Level.GUIMessage.GetComponent<UILabel>().text);
 	}
 
 	[Fact]

@@ -48,8 +48,11 @@ public class MissionTests
 		World.Level.Steps.Add(wait);
 		World.Level.Steps.Add(flight);
 		GameObject waypoint = World.At("Waypoint", 0, 0, 500);
+		MD500 earlier = World.Aircraft.gameObject.AddComponent<MD500>();
+		earlier.MainTransform = World.Aircraft.transform;
 		Host.Frame();
 		Assert.Same(wait, World.Level.CurrentStep);
+		Assert.True(earlier.enabled);
 		Master.Paused = true;
 		Host.Run(2);
 		Assert.Same(wait, World.Level.CurrentStep);

@@ -7,7 +7,7 @@ public class RemoteTests
 	/// <summary>
 	/// A menu with its network manager and a Settings and a Home view, plus the view under test.
 	/// </summary>
-	static T Menu<T>(string name) where T : MenuView
+	static T Menu<T>(string name, string start = "") where T : MenuView
 	{
 		World.Build();
 		GameObject menu = new GameObject("Menu", typeof(MenuMaster), typeof(NetworkView), typeof(NetworkManager));
@@ -15,6 +15,7 @@ public class RemoteTests
 		World.Child(menu, "Home", typeof(MenuView));
 		T view = World.Child(menu, name, typeof(UILabel), typeof(UITexture)).AddComponent<T>();
 		view.gameObject.SetActive(false);
+		Master.ActiveMenu = start;
 		Host.Frame();
 		return view;
 	}
@@ -24,7 +25,9 @@ public class RemoteTests
 	[Fact]
 	public void ServerShowsItsAddressAndThenTheRemotes()
 	{
-		MenuViewServer server = Menu<MenuViewServer>("Server");
+		MenuViewServer server = Menu<MenuViewServer>("Server", "Home");
+		Assert.False(GameObject.Find("Menu/Settings"));
+		Assert.True(GameObject.Find("Menu/Home"));
 		server.LblText = server.GetComponent<UILabel>();
 		MenuMaster.instance.LoadView("Server");
 		Assert.True(Network.isServer);

@@ -26,6 +26,8 @@ public class ReplayTests
 		DestroyableElement bunker = World.At("Bunker", 0, 0, 0).AddComponent<DestroyableElement>();
 		bunker.ActiveGameObjects = new[] { World.Child(bunker.gameObject, "Intact") };
 		bunker.DestroyedGameObjects = new GameObject[0];
+		World.Aircraft.gameObject.AddComponent<ReplayObject>();
+		World.Fly(0, 100, 0, new Vector3(0, 0, 80));
 		Host.Run(0.5f);
 		carrier.Launch();
 		gun.ForceLaunch();
@@ -46,6 +48,7 @@ public class ReplayTests
 		Assert.True(soldier.SoldierAnimation.IsPlaying("stand"));
 		Host.Run(0.5f);
 		Assert.Equal(4.8f, boat.position.z, 2);
+		Assert.Equal(38.4f, World.Aircraft.transform.position.z, 2);
 		Assert.False(carrier.LaunchAudio.isPlaying);
 		int shells = Object.FindObjectsOfType<Bullet>().Length;
 		Host.Frame();
@@ -57,6 +60,7 @@ public class ReplayTests
 		ReplayManager.instance.PlayPause();
 		Host.Run(0.2f);
 		Assert.Equal(5, boat.position.z, 2);
+		Assert.Equal(40, World.Aircraft.transform.position.z, 2);
 		ReplayManager.instance.PlayPause();
 		Host.Frame();
 		Assert.Equal(5.2f, boat.position.z, 2);
