@@ -46,6 +46,10 @@ public class Aircraft : MonoBehaviour
 
 	private Vector3 lastVelocity;
 	private bool refueling;
+	/// <summary>
+	/// Where the aircraft touched down: the state it takes once stopped there.
+	/// </summary>
+	private eAereoState landedState = eAereoState.ATERRA;
 
 	public Vector3 Velocity
 	{
@@ -76,6 +80,67 @@ public class Aircraft : MonoBehaviour
 		lastVelocity = Velocity;
 		if (refueling)
 			FuelLeft = Mathf.Min(InitialFuel, FuelLeft + RefuelRate * Time.deltaTime);
+		if (Stato == eAereoState.ATERRA && Velocita < 2)
+			Stato = landedState;
+	}
+
+	/// <summary>
+	/// Touch-down where it flew: on the active carrier it lands APPONTATO, on an object tagged
+	/// "Water" AMMARATO, in one tagged "Hangar" ATTERRATOHANGAR, once stopped; elsewhere ATERRA.
+	/// </summary>
+	void OnCollisionEnter(Collision collision)
+	{
+		if (Stato == eAereoState.VOLO)
+		{
+			Stato = eAereoState.ATERRA;
+			AtterratoIn = collision.gameObject.name;
+			if (IsPartOf(collision.transform, Level.ActiveLevel.ActiveCarrier))
+				landedState = eAereoState.APPONTATO;
+			else if (collision.gameObject.tag == "Water")
+				landedState = eAereoState.AMMARATO;
+			else if (collision.gameObject.tag == "Hangar")
+				landedState = eAereoState.ATTERRATOHANGAR;
+			else
+				landedState = eAereoState.ATERRA;
+		}
+	}
+
+	/// <summary>
+	/// Lift-off after a touch-down: a touch and go.
+	/// </summary>
+	void OnCollisionExit(Collision collision)
+	{
+		if (Stato == eAereoState.ATERRA)
+			Stato = eAereoState.VOLO;
+	}
+
+	/// <summary>
+	/// Entering the current gate passes it; entering the tanker, once ready, starts refueling.
+	/// </summary>
+	void OnTriggerEnter(Collider other)
+	{
+		LevelStep_Gate gate = Level.ActiveLevel.CurrentStep as LevelStep_Gate;
+		LevelStep_Refuel refuel = Level.ActiveLevel.CurrentStep as LevelStep_Refuel;
+		if (gate != null && IsPartOf(other.transform, gate.TargetGO))
+			gate.Pass();
+		if (refuel != null && RefuelingReady && IsPartOf(other.transform, refuel.TargetGO))
+		{
+			RefuelingReady = false;
+			refuel.StartRefueling();
+		}
+	}
+
+	/// <summary>
+	/// The transform is the object or a part of it.
+	/// </summary>
+	private static bool IsPartOf(Transform part, GameObject whole)
+	{
+		for (; part != null; part = part.parent)
+		{
+			if (part.gameObject == whole)
+				return true;
+		}
+		return false;
 	}
 
 	/// <summary>

@@ -62,6 +62,7 @@ public class InputManager : MonoBehaviour
 		{
 			Level.ActiveLevel.ActiveCarrier.GetComponent<Carrier>().Launch();
 			aircraft.Stato = Aircraft.eAereoState.VOLO;
+			aircraft.transform.parent = null;
 			aircraft.GetComponent<Rigidbody>().isKinematic = false;
 			aircraft.GetComponent<Rigidbody>().velocity = aircraft.transform.forward * aircraft.LaunchSpeed;
 		}

@@ -18,10 +18,13 @@ public class ControlsTests
 		World.At("Bravo", 0, 0, 2000, typeof(TargetTag)).GetComponent<TargetTag>().Name = "Bravo";
 		World.Aircraft.GetComponent<Rigidbody>().isKinematic = true;
 		World.Aircraft.transform.eulerAngles = new Vector3(0, 90, 0);
+		World.Aircraft.transform.parent = carrier.transform;
 		Host.Frame();
+		World.Aircraft.SendMessage("OnCollisionEnter", new Collision(carrier.gameObject));
 
 		launch.SendMessage("OnClick");
 		Assert.Equal(Aircraft.eAereoState.VOLO, World.Aircraft.Stato);
+		Assert.Null(World.Aircraft.transform.parent);
 		Assert.True(carrier.LaunchAudio.isPlaying);
 		Assert.True(carrier.LaunchParticleSystems[0].isPlaying);
 		Assert.Equal("launch1", carrier.PendingReplayEvents);

@@ -117,14 +117,11 @@ public class MissionTests
 		Completes(new LevelStep_FlyToAbs { TargetName = "Target", Distance = 100 }, () => World.Fly(0, 100, 950, Vector3.zero));
 		LevelStep_Follow follow = new LevelStep_Follow { TargetName = "Target", Distance = 2000 };
 		Completes(follow, () => follow.Complete());
-		LevelStep_Gate gate = new LevelStep_Gate();
-		Completes(gate, () => gate.Pass());
+		Completes(new LevelStep_Gate { TargetName = "Target" }, () => World.Aircraft.SendMessage("OnTriggerEnter", World.Child(GameObject.Find("Target"), "Ring", typeof(SphereCollider)).GetComponent<Collider>()));
 		Completes(new LevelStep_GearDown(), () => World.Aircraft.LandingGearState = eGearState.DOWN, () => World.Aircraft.LandingGearState = eGearState.TODOWN);
 		Completes(new LevelStep_GearUp(), () => World.Aircraft.LandingGearState = eGearState.UP);
 		Completes(new LevelStep_Landing(), () => World.Aircraft.Stato = Aircraft.eAereoState.ATTERRATOBASE);
 		Completes(new LevelStep_Landing(), () => { World.Fly(0, 0, 0, new Vector3(0, 0, 1)); World.Aircraft.Stato = Aircraft.eAereoState.ATERRA; });
-		Completes(new LevelStep_LandingCarrier(), () => World.Aircraft.Stato = Aircraft.eAereoState.APPONTATO);
-		Completes(new LevelStep_LandingWater(), () => World.Aircraft.Stato = Aircraft.eAereoState.AMMARATO);
 		Completes(new LevelStep_SwitchView(null), () => World.Level.CameraView = 1);
 		Completes(new LevelStep_ThrottleMax(new TextMessageEntity("msg_throttle", 10)), () => InputManager.ActiveInputManager.Potenza = 1);
 		Completes(new LevelStep_ThrottleLow(), () => InputManager.ActiveInputManager.Potenza = 0.2f, () => World.Aircraft.GetComponent<InputManager>().Potenza = 0.3f);
@@ -149,15 +146,65 @@ public class MissionTests
 		World.Fly(0, 50, 400, new Vector3(0, 0, 60));
 		Host.Frame();
 		Assert.True(launch.Accomplished);
+	}
+
+	/// <summary>
+	/// The engine reports the aircraft touching the object at the given speed; then a frame.
+	/// </summary>
+	static void Touch(GameObject ground, float speed)
+	{
+		World.Aircraft.SendMessage("OnCollisionEnter", new Collision(ground));
+		World.Aircraft.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, speed);
+		Host.Frame();
+	}
+
+	[Fact]
+	public void LandingsCompleteOnTheAircraftsReports()
+	{
+		LevelStep_LandingCarrier carrier = Begin(new LevelStep_LandingCarrier(null, "Carrier"));
+		IflolsCarrier lens = World.Child(World.Level.ActiveCarrier, "Lens", typeof(IflolsCarrier)).GetComponent<IflolsCarrier>();
+		lens.TargetName = "Carrier";
+		lens.Meatball = new GameObject("Meatball").transform;
+		lens.Alarm = new GameObject("Alarm", typeof(MeshRenderer)).transform;
+		World.Aircraft.transform.position = new Vector3(0, 20, -100);
+		Host.Frame();
+		Assert.False(lens.Alarm.GetComponent<MeshRenderer>().enabled);
+		Touch(World.Child(World.Level.ActiveCarrier, "Deck"), 60);
+		Assert.Equal(Aircraft.eAereoState.ATERRA, World.Aircraft.Stato);
+		Assert.Equal("Deck", World.Aircraft.AtterratoIn);
+		Assert.True(lens.Alarm.GetComponent<MeshRenderer>().enabled);
+		Assert.False(carrier.Accomplished);
+		World.Aircraft.GetComponent<Rigidbody>().velocity = Vector3.zero;
+		Host.Frame();
+		Assert.Equal(Aircraft.eAereoState.APPONTATO, World.Aircraft.Stato);
+		Assert.True(carrier.Accomplished);
 
 		LevelStep_TouchAndGo touch = Begin(new LevelStep_TouchAndGo { Distance = 100 });
 		World.Level.Gui.AddComponent<AudioSource>();
 		World.Level.Gui.AddComponent<AudioRadio>();
-		World.Aircraft.Stato = Aircraft.eAereoState.ATERRA;
-		Host.Frame();
-		World.Fly(0, 150, 0, new Vector3(0, 0, 60));
+		GameObject runway = World.At("Runway", 0, 0, 0);
+		Touch(runway, 60);
+		Assert.Equal(Aircraft.eAereoState.ATERRA, World.Aircraft.Stato);
+		World.Aircraft.SendMessage("OnCollisionExit", new Collision(runway));
+		World.Aircraft.transform.position = new Vector3(0, 150, 0);
 		Host.Frame();
 		Assert.True(touch.Accomplished);
+		Touch(runway, 0);
+		Assert.Equal(Aircraft.eAereoState.ATERRA, World.Aircraft.Stato);
+
+		LevelStep_LandingWater water = Begin(new LevelStep_LandingWater());
+		GameObject sea = World.At("Sea", 0, 0, 0);
+		sea.tag = "Water";
+		Touch(sea, 0);
+		Assert.True(water.Accomplished);
+		Assert.Equal(Aircraft.eAereoState.AMMARATO, World.Aircraft.Stato);
+
+		LevelStep_LandingHangar hangar = Begin(new LevelStep_LandingHangar(null, "Hangar2"));
+		GameObject shed = World.At("Hangar2", 0, 0, 0);
+		shed.tag = "Hangar";
+		Touch(shed, 0);
+		Assert.True(hangar.Accomplished);
+		Assert.Equal(Aircraft.eAereoState.ATTERRATOHANGAR, World.Aircraft.Stato);
 	}
 
 	[Fact]
@@ -236,7 +283,8 @@ public class MissionTests
 		Assert.Same(Resources.Load("Radio/ok"), radio.clip);
 
 		Vector3 start = tanker.transform.position;
-		refuel.StartRefueling();
+		World.Aircraft.SendMessage("OnTriggerEnter", World.Child(tanker, "Boom", typeof(SphereCollider)).GetComponent<Collider>());
+		Assert.False(World.Aircraft.RefuelingReady);
 		Assert.Equal(Localization.Get("msg_refueling"), World.Level.GUIMessage.GetComponent<UILabel>().text);
 		Host.Run(6);
 		Assert.Equal(700, World.Aircraft.FuelLeft, 0);

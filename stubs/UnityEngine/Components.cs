@@ -29,6 +29,15 @@ namespace UnityEngine
 		public float radius = 0.5f;
 	}
 
+	/// <summary>A contact, as the engine reports it. There is no physics here: a host makes one for the object touched and sends it with SendMessage("OnCollisionEnter" or "OnCollisionExit", collision).</summary>
+	public class Collision
+	{
+		public Collision(GameObject touched) { gameObject = touched; }
+
+		public GameObject gameObject { get; private set; }
+		public Transform transform { get { return gameObject.transform; } }
+	}
+
 	public class Texture : Object
 	{
 		public TextureWrapMode wrapMode;
