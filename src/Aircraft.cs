@@ -85,8 +85,8 @@ public class Aircraft : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Touch-down where it flew: on the active carrier it lands APPONTATO, on an object tagged
-	/// "Water" AMMARATO, in one tagged "Hangar" ATTERRATOHANGAR, once stopped; elsewhere ATERRA.
+	/// Touch-down: ATERRA on what it touched; once stopped there, APPONTATO on the active carrier,
+	/// AMMARATO on an object tagged "Water", ATTERRATOHANGAR in one tagged "Hangar".
 	/// </summary>
 	void OnCollisionEnter(Collision collision)
 	{
