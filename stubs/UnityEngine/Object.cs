@@ -362,10 +362,7 @@ namespace UnityEngine
 		/// <summary>Starts the iterator method of that name, private ones included.</summary>
 		public Coroutine StartCoroutine(string methodName)
 		{
-			MethodInfo method = null;
-			for (Type t = GetType(); method == null; t = t.BaseType)
-				method = t.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-			return StartCoroutine((IEnumerator)method.Invoke(this, null), methodName);
+			return StartCoroutine((IEnumerator)Methods(methodName).First(m => m.GetParameters().Length == 0).Invoke(this, null), methodName);
 		}
 
 		Coroutine StartCoroutine(IEnumerator routine, string methodName)
@@ -392,15 +389,7 @@ namespace UnityEngine
 		/// <summary>Calls a method of this script by name, private ones included; false when it has none.</summary>
 		internal bool Call(string methodName, object value)
 		{
-			string key = GetType().FullName + "." + methodName;
-			MethodInfo[] found;
-			if (!methods.TryGetValue(key, out found))
-			{
-				found = new MethodInfo[0];
-				for (Type t = GetType(); t != typeof(MonoBehaviour) && found.Length == 0; t = t.BaseType)
-					found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(m => m.Name == methodName && m.GetParameters().Length < 2).ToArray();
-				methods[key] = found;
-			}
+			MethodInfo[] found = Methods(methodName);
 			MethodInfo method = found.FirstOrDefault(m => m.GetParameters().Length == (value == null ? 0 : 1) && (value == null || m.GetParameters()[0].ParameterType.IsInstanceOfType(value)))
 				?? found.FirstOrDefault(m => m.GetParameters().Length == 0);
 			if (method == null)
@@ -414,6 +403,21 @@ namespace UnityEngine
 				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
 			}
 			return true;
+		}
+
+		/// <summary>This script's methods of that name taking at most one argument, private ones included, from the most derived class that has any.</summary>
+		MethodInfo[] Methods(string methodName)
+		{
+			string key = GetType().FullName + "." + methodName;
+			MethodInfo[] found;
+			if (!methods.TryGetValue(key, out found))
+			{
+				found = new MethodInfo[0];
+				for (Type t = GetType(); t != typeof(MonoBehaviour) && found.Length == 0; t = t.BaseType)
+					found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(m => m.Name == methodName && m.GetParameters().Length < 2).ToArray();
+				methods[key] = found;
+			}
+			return found;
 		}
 	}
 
