@@ -71,6 +71,7 @@ public class Level : MonoBehaviour
 		LevelTime += Time.deltaTime;
 		if (LevelAvailableTime > 0 && LevelTime > LevelAvailableTime)
 		{
+			LevelTime = LevelAvailableTime;
 			GameOver(Localization.Get("msg_timeover"));
 			return;
 		}

@@ -13,12 +13,16 @@ public class MenuMaster : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Opens the view that Master.ActiveMenu names, if any.
+	/// Opens the view that Master.ActiveMenu names, if this menu has one.
 	/// </summary>
 	void Start()
 	{
-		if (!string.IsNullOrEmpty(Master.ActiveMenu))
-			LoadView(Master.ActiveMenu);
+		foreach (MenuView view in GetComponentsInChildren<MenuView>(true))
+			if (view.name == Master.ActiveMenu)
+			{
+				LoadView(view.name);
+				return;
+			}
 	}
 
 	public void LoadView(string name)

@@ -192,6 +192,8 @@ public class FlightStateTests
 		Host.Run(0.2f);
 		Assert.Equal(eGameState.GAMEOVER, Master.GameState);
 		Assert.Equal(Localization.Get("msg_timeover"), World.Level.GUIMessage.GetComponent<UILabel>().text);
+		Host.Run(0.3f);
+		Assert.Equal("00:00", clock.text);
 	}
 
 	[Fact]

@@ -46,7 +46,8 @@ public class RemoteTests
 	[Fact]
 	public void RemoteConnectsToTheServerSetting()
 	{
-		MenuViewRemote remote = Menu<MenuViewRemote>("Remote");
+		MenuViewRemote remote = Menu<MenuViewRemote>("Remote", "Lost");
+		Assert.True(GameObject.Find("Menu/Home") && !GameObject.Find("Menu/Remote"));
 		remote.LblText = remote.GetComponent<UILabel>();
 		NetworkManager.ActiveNetworkManager.ServerAddress = "game.local";
 		MenuMaster.instance.LoadView("Remote");
