@@ -95,6 +95,13 @@ public class CharacterShadow : MonoBehaviour
 		currentState = ShadowState.Disable;
 	}
 	
+	void OnDestroy ()
+	{
+		// The shadow maps are made in Start, also when the script then disables itself.
+		Destroy (shadowmapHD);
+		Destroy (shadowmapSD);
+	}
+	
 	
 	private static int targetLayer = 8;
 	

@@ -37,6 +37,8 @@ public class Chopper : EnBase
     
     private void CoumputeDirection()
     {
+		// Each new heading ends the last Fire chain, so only one chain runs at a time.
+		CancelInvoke("Fire");
 		// With Range 0 or below, speed is never set above 0, so Update never moves it and it only
 		// fires.
 		if(Range>0)

@@ -11,7 +11,7 @@ public class GUIRadarTarget : MonoBehaviour {
 			float yaircraft = StateManager.ActiveStateManager.AircraftEulerAngles.y;
 			
 			// Hidden every tick first, so the marker vanishes when there is no target name or the
-			// target is beyond Limit.
+			// target's radar radius is beyond Limit.
 			GetComponent<Renderer>().enabled = false;
 			
 			if (!string.IsNullOrEmpty(StateManager.ActiveStateManager.TargetName)) {
@@ -19,8 +19,8 @@ public class GUIRadarTarget : MonoBehaviour {
 				float ytarget = StateManager.ActiveStateManager.TargetEulerAngles.y;
 				
 				float dist = Vector3.Distance(aircraft, target);
-				// Limit is compared with raw world distance, so it must share those units.
-				if (dist < Limit) {
+				// Limit is compared with the radar radius, distance divided by Factor.
+				if (dist/Factor < Limit) {
 					float x = aircraft.x - target.x;
 					float z = aircraft.z - target.z;
 					float temp = Mathf.Atan2(x, z) * Mathf.Rad2Deg -270 - yaircraft;
@@ -28,8 +28,8 @@ public class GUIRadarTarget : MonoBehaviour {
 					float angle = -ytarget + yaircraft + tempa;
 					
 					transform.localEulerAngles = new Vector3(0, 0, angle);
-					// Radius on the radar is distance divided by Factor; a distance of 0.05 with
-					// Factor 50000 places the marker 0.000001 units from the centre.
+					// Radius on the radar is distance divided by Factor; a distance of 2500 with
+					// Factor 50000 places the marker 0.05 units from the centre.
 					transform.localPosition = new Vector3(0, dist/Factor, 0);
 					
 					GetComponent<Renderer>().enabled = true;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class LevelStep_ThrottleMax : LevelStep_Message
+public class LevelStep_ThrottleMax : LevelStep
 {
 	public LevelStep_ThrottleMax ()
 	{
@@ -13,8 +13,7 @@ public class LevelStep_ThrottleMax : LevelStep_Message
 	}
 
 	/// <summary>
-	/// base.Update is LevelStep_Message.Update, which may also complete and advance the step when
-	/// the message ends, before the throttle check runs.
+	/// Completes only at full throttle, however long the message plays.
 	/// </summary>
 	public override void Update ()
 	{

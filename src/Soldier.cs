@@ -70,8 +70,10 @@ public class Soldier : EnBase {
     /// </summary>
 	private void CoumputeDirection() {
 
-        // When Range is zero or below, the soldier neither turns nor runs and only schedules
-        // StopAndFire.
+        // Each leg ends the last stop's Fire chain, which the speed check alone does not end
+        // when Range is zero or below: the soldier then neither turns nor runs and only
+        // schedules StopAndFire.
+        CancelInvoke("Fire");
         if (Range > 0.0f) {
             // Runs toward the aircraft while within Range of Center, or always when no Center is
             // set. Otherwise it heads back toward Center.

@@ -60,8 +60,10 @@ public class Tank : EnBase {
     /// Calcola la direzione del carro armato.
     /// </summary>
     private void CoumputeDirection() {
-        // When Range is zero or below, the tank keeps its heading, does not move, and only
+        // Each leg ends the last stop's Fire chain, which the speed check alone does not end
+        // when Range is zero or below: the tank then keeps its heading, does not move, and only
         // schedules StopAndFire.
+        CancelInvoke("Fire");
         if (Range > 0.0f) {
             // Drives toward the aircraft while within Range of Center, or always when no Center is
             // set. Otherwise it drives back toward Center.

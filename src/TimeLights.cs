@@ -12,7 +12,7 @@ public class TimeLights : MonoBehaviour
     void Start()
     {
         // Without an active level and aircraft no coroutine starts and the lights stay as placed.
-        if (Level.ActiveLevel != null && Level.ActiveLevel.ActiveAircraft.gameObject != null)
+        if (Level.ActiveLevel != null && Level.ActiveLevel.ActiveAircraft != null)
         {
             // The first child is the group that gets toggled.
             LightsGroup = this.transform.GetChild(0).gameObject;

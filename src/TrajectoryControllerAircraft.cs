@@ -71,7 +71,7 @@ public class TrajectoryControllerAircraft : TrajectoryControllerSimple
 				if (TargetSpeed > 0)
 					{
 						GetComponent<Rigidbody>().isKinematic=false;
-						GetComponent<Rigidbody>().velocity=Vector3.forward*currentSpeed;
+						GetComponent<Rigidbody>().velocity=transform.forward*currentSpeed;
 					}
 				else
 					{

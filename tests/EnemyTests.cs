@@ -64,6 +64,29 @@ public class EnemyTests
 		Assert.False(enemy.Revealed);
 	}
 
+	/// <summary>
+	/// Acquires the aircraft and, over several stop-and-fire cycles, checks that shots come one at
+	/// a time, as one Fire chain spaces them.
+	/// </summary>
+	static void FiresOneChainAtATime(EnBase enemy, float interval)
+	{
+		World.Fly(0, 150, 3000, Vector3.zero);
+		Host.Frame();
+		enemy.SendMessage("OnTriggerEnter", body);
+		int ammo = enemy.Ammo;
+		float last = -interval;
+		while (Time.time < 60)
+		{
+			Host.Frame();
+			if (enemy.Ammo == ammo)
+				continue;
+			Assert.True(enemy.Ammo == ammo - 1 && Time.time - last > interval - 0.05f, "Shot at " + Time.time + " after " + last);
+			ammo = enemy.Ammo;
+			last = Time.time;
+		}
+		Assert.True(ammo < 990);
+	}
+
 	[Fact]
 	public void GroundAndSeaEnemiesDriveAndFireWithLead()
 	{
@@ -104,6 +127,18 @@ public class EnemyTests
 		Assert.True(soldier.SoldierAnimation.IsPlaying("stand"));
 		soldier.DestroyEnBase();
 		Assert.True(soldier.SoldierAnimation.IsPlaying("Daying_on_belt"));
+
+		tank = Enemy<Tank>(0, 0, 0, 1000);
+		tank.TankTransform = tank.transform.parent;
+		tank.WeaponResourceName = "Shell";
+		tank.Range = 0;
+		FiresOneChainAtATime(tank, 0.7f);
+		soldier = Enemy<Soldier>(0, 0, 0, 1000);
+		soldier.SoldierTransform = soldier.transform.parent;
+		soldier.SoldierAnimation = soldier.gameObject.AddComponent<Animation>();
+		soldier.WeaponResourceName = "Shell";
+		soldier.Range = 0;
+		FiresOneChainAtATime(soldier, 1);
 
 		Ship ship = Enemy<Ship>(0, 0, 0, 0);
 		ship.TankTransform = ship.transform.parent;

@@ -98,8 +98,6 @@ public class FlightStateTests
 		compass.PointTo = pointTo;
 		GameObject radar = World.Child(hud, "Radar", typeof(GUIRadarTargets));
 		GUIRadarTarget blip = World.Child(hud, "Blip", typeof(MeshRenderer), typeof(GUIRadarTarget)).GetComponent<GUIRadarTarget>();
-		blip.Limit = 5000;
-		blip.Factor = 1000;
 		Host.Register("Aircrafts/Shared/RadarTargetMark", new GameObject("Mark", typeof(GUITargetMark)));
 		Camera camera = new GameObject("TargetCamera", typeof(Camera), typeof(GUITargetCamera)).GetComponent<Camera>();
 		World.Level.Controls = new GameObject("Controls");
@@ -125,7 +123,7 @@ public class FlightStateTests
 		Assert.Equal(0, compass.transform.localEulerAngles.z, 2);
 		Assert.True(GUI_Compass_Target.hasCorrectHeading());
 		Assert.True(blip.GetComponent<Renderer>().enabled);
-		World.Near(new Vector3(0, 2.778f, 0), blip.transform.localPosition);
+		World.Near(new Vector3(0, 2778 / 50000f, 0), blip.transform.localPosition, 1e-4f);
 		Transform alphaMark = radar.transform.GetChild(0);
 		Assert.Equal("Alpha", alphaMark.name);
 		World.Near(new Vector3(0, 2778 / 50000f, 0), alphaMark.localPosition, 1e-4f);

@@ -123,7 +123,7 @@ public class MissionTests
 		Completes(new LevelStep_Landing(), () => World.Aircraft.Stato = Aircraft.eAereoState.ATTERRATOBASE);
 		Completes(new LevelStep_Landing(), () => { World.Fly(0, 0, 0, new Vector3(0, 0, 1)); World.Aircraft.Stato = Aircraft.eAereoState.ATERRA; });
 		Completes(new LevelStep_SwitchView(null), () => World.Level.CameraView = 1);
-		Completes(new LevelStep_ThrottleMax(new TextMessageEntity("msg_throttle", 10)), () => InputManager.ActiveInputManager.Potenza = 1);
+		Completes(new LevelStep_ThrottleMax(new TextMessageEntity("msg_throttle", 0.1f)), () => { Host.Run(0.2f); Assert.Equal(eGameState.PLAYING, Master.GameState); InputManager.ActiveInputManager.Potenza = 1; });
 		Completes(new LevelStep_ThrottleLow(), () => InputManager.ActiveInputManager.Potenza = 0.2f, () => World.Aircraft.GetComponent<InputManager>().Potenza = 0.3f);
 		Completes(new LevelStep_Message(new TextMessageEntity("msg_flyto", 0.1f)), () => Host.Run(0.1f));
 		Completes(new LevelStep_Wait { Message = new TextMessageEntity("msg_flyto", 0.1f) }, () => Host.Run(0.1f));
