@@ -49,7 +49,7 @@ currentVelocity = 0;
 	{
 
 		// Starts from the current reading so that enabling does not sweep up from zero.
-		currentVelocity = (StateManager.ActiveStateManager.VerticalSpeed / 0.3048f * 60)/ scale;
+		currentVelocity = (StateManager.ActiveStateManager.VerticalSpeed / StateManager.meterToFeetDivision * 60)/ scale;
 
 
 
@@ -64,7 +64,7 @@ currentVelocity = 0;
 	{
 
 		// Converts m/s to ft/min and then to scale units. With scale 100, 1 m/s is about 1.97.
-		float nextVelocity = StateManager.ActiveStateManager.VerticalSpeed / 0.3048f * 60 / scale;
+		float nextVelocity = StateManager.ActiveStateManager.VerticalSpeed / StateManager.meterToFeetDivision * 60 / scale;
 
 		currentVelocity = Mathf.Lerp(currentVelocity, nextVelocity, Time.deltaTime);
 

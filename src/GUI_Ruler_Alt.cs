@@ -11,7 +11,7 @@ public class GUI_Ruler_Alt : GUI_Ruler {
 	{
 
 		// Converts to whole feet; the target altitude is not truncated.
-		return (int)(StateManager.ActiveStateManager.Altitude / .3048f);
+		return (int)(StateManager.ActiveStateManager.Altitude / StateManager.meterToFeetDivision);
 
 
 
@@ -23,7 +23,7 @@ public class GUI_Ruler_Alt : GUI_Ruler {
 
 	{
 
-		return StateManager.ActiveStateManager.TargetAlt / .3048f;
+		return StateManager.ActiveStateManager.TargetAlt / StateManager.meterToFeetDivision;
 
 	}
 

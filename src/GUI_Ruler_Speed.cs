@@ -9,7 +9,7 @@ public class GUI_Ruler_Speed : GUI_Ruler {
 	{
 
 		// Converts m/s to knots, so 100 m/s is about 194.4 kt.
-		return StateManager.ActiveStateManager.Speed / .514444f;
+		return StateManager.ActiveStateManager.Speed / StateManager.meterToKnotDivision;
 
 	}
 
@@ -19,7 +19,7 @@ public class GUI_Ruler_Speed : GUI_Ruler {
 
 	{
 
-		return StateManager.ActiveStateManager.TargetSpeed / .514444f;
+		return StateManager.ActiveStateManager.TargetSpeed / StateManager.meterToKnotDivision;
 
 	}
 
