@@ -16,12 +16,12 @@ public class PListManager
         {
             Exists = true;
 
-            var ST = File.ReadAllText(file);
+            var text = File.ReadAllText(file);
             // Each slice after a split on "<key>" holds one key name plus whatever follows up to
             // the next key.
-            var SslicesfrmST = ST.Split(new[] {"<key>"}, System.StringSplitOptions.RemoveEmptyEntries);
+            var slices = text.Split(new[] {"<key>"}, System.StringSplitOptions.RemoveEmptyEntries);
 
-            foreach (var slice in SslicesfrmST)
+            foreach (var slice in slices)
             {
                 // Slices without a string value, such as booleans or numbers, are skipped.
                 if (slice.Contains("<string>") && slice.Contains("</string>"))
