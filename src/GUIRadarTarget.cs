@@ -23,9 +23,9 @@ public class GUIRadarTarget : MonoBehaviour {
 				if (dist/Factor < Limit) {
 					float x = aircraft.x - target.x;
 					float z = aircraft.z - target.z;
-					float temp = Mathf.Atan2(x, z) * Mathf.Rad2Deg -270 - yaircraft;
-					float tempa = temp + 90;
-					float angle = -ytarget + yaircraft + tempa;
+					float relativeAngle = Mathf.Atan2(x, z) * Mathf.Rad2Deg -270 - yaircraft;
+					float relativeBearing = relativeAngle + 90;
+					float angle = -ytarget + yaircraft + relativeBearing;
 					
 					transform.localEulerAngles = new Vector3(0, 0, angle);
 					// Radius on the radar is distance divided by Factor; a distance of 2500 with
