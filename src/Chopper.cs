@@ -114,12 +114,12 @@ public class Chopper : EnBase
 		if(Acquired && speed>0 && !destroyed)
 		{
 			targetAltitude=TargetAltitude;
-			Vector3 test=MainTransform.position+MainTransform.forward*currentSpeed*3;
+			Vector3 futurePos=MainTransform.position+MainTransform.forward*currentSpeed*3;
 			RaycastHit hit;
 			// Samples the ground 3 × currentSpeed ahead on layers 1 and 15, so it holds
 			// TargetAltitude above the terrain ahead.
 			int layerMask = ( 1 << 1 ) | ( 1 << 15 );
-	        if( Physics.Raycast(new Vector3(test.x,10000,test.z), Vector3.down, out hit, 15000.0f, layerMask ) )
+	        if( Physics.Raycast(new Vector3(futurePos.x,10000,futurePos.z), Vector3.down, out hit, 15000.0f, layerMask ) )
 			{
 				targetAltitude=hit.point.y+TargetAltitude;
 				

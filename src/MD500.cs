@@ -48,8 +48,8 @@ public class MD500 : MonoBehaviour
 	            Vector3 futurePos = MainTransform.position + MainTransform.forward * currentSpeed * 3f;
 	            RaycastHit raydown;
 	            // Mask hits layers 1 and 15 only.
-	            int layerIndex = 1 << 1 | 1 << 15;
-	            if(Physics.Raycast(new Vector3(futurePos.x, 10000f, futurePos.z), Vector3.down, out raydown, 15000f, layerIndex))
+	            int layerMask = 1 << 1 | 1 << 15;
+	            if(Physics.Raycast(new Vector3(futurePos.x, 10000f, futurePos.z), Vector3.down, out raydown, 15000f, layerMask))
 	            {
 	                // Over terrain at height 50 with TargetAltitude 300, the aim becomes 1350.
 	                targetAltitude = raydown.point.y + TargetAltitude + 1000;
