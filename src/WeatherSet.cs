@@ -215,17 +215,17 @@ public class WeatherSet : MonoBehaviour {
         }
         // Each baked lightmap slot is swapped for a texture named scene name + Name + slot index.
         // If no such texture exists, the slot's color map is null.
-        LightmapData[] light = LightmapSettings.lightmaps;
-        for(int i = 0; i < light.Length; i++) {
+        LightmapData[] lightmaps = LightmapSettings.lightmaps;
+        for(int i = 0; i < lightmaps.Length; i++) {
             Debug.Log(string.Format("Lightmaps/{0}{1}{2}", Master.SelectedPlayBox.sceneName, this.Name, i));
             LightmapData newLightmap = new LightmapData();
             newLightmap.lightmapColor = Resources.Load(string.Format("Lightmaps/{0}{1}{2}", Master.SelectedPlayBox.sceneName, this.Name, i)) as Texture2D;
             // Directional lightmaps are dropped.
             newLightmap.lightmapDir = null;
-            light[i] = newLightmap;
+            lightmaps[i] = newLightmap;
         }
         // Assigning the array back is what applies the swapped slots.
-        LightmapSettings.lightmaps = light;
+        LightmapSettings.lightmaps = lightmaps;
 		RenderSettings.skybox = SkyboxMaterial;
         // This writes to shared material assets, so every renderer using them is affected.
         if(Lights) {
